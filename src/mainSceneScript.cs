@@ -278,8 +278,8 @@ public class mainSceneScript : MonoBehaviour {
 
 		
 	
-		// The pause button is drawn only while isGameOver is false.
-		if(!isGameOver )
+		// The pause button is drawn only while the car's controller is not game over.
+		if(!currentVhicle.GetComponent<MobileCarController>().isGameOver )
 		if (GUI.Button (new Rect (430,37, 40, 40), "", buttonPause)) {
 			isPaused = !isPaused;
 			pausedMenu.gameObject.SetActive(isPaused);

@@ -167,4 +167,13 @@ public class SceneTests {
 		Assert.IsType<mainMenuScript>(Host.script);
 		Assert.Equal(2, AdmobAd.Instance().shown);
 	}
+
+	[Fact]
+	public void RacePauseButtonIsGoneOnceTheCarIsLost () {
+		mainSceneScript race = Open<mainSceneScript>("track1");
+		Run("tap 450 50");
+		Assert.True(race.isPaused);
+		Run("tap 450 50", "enter dead", "tap 450 50");
+		Assert.False(race.isPaused);
+	}
 }
