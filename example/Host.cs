@@ -101,7 +101,7 @@ public static class Host {
 		string s = "level " + Application.loadedLevelName + " | prefs";
 		foreach (var p in PlayerPrefs.values) s += " " + p.Key + "=" + p.Value;
 		s += " | volume " + AudioListener.volume + ", quality " + QualitySettings.currentLevel + ", timeScale " + Time.timeScale
-			+ ", ads shown " + AdmobAd.Instance().shown + ", quit " + Application.quitCalled;
+			+ ", ads loaded " + AdmobAd.Instance().loaded + ", shown " + AdmobAd.Instance().shown + ", quit " + Application.quitCalled;
 		mainMenuScript menu = script as mainMenuScript;
 		if (menu) s += "\nmenu: loading effect " + menu.loadingEffect.activeSelf;
 		mainSceneScript race = script as mainSceneScript;
