@@ -96,7 +96,7 @@ public class mainSceneScript : MonoBehaviour {
 		PlayerPrefs.SetInt(Application.loadedLevelName+"checkpoint", 0);
 		
 		//create
-		currentVhicle = (GameObject)Instantiate(vehicles[currentVehicleIndex], playerResps[0].transform.position, playerResps[0].transform.rotation);
+		currentVhicle = (GameObject)Instantiate(vehicles[currentVehicleIndex], playerResps[respIndex].transform.position, playerResps[respIndex].transform.rotation);
 		currentVhicle.GetComponent<CarControl>().compas = compas;
 		currentVhicle.GetComponent<CarControl>().target = start;
 		currentVhicle.GetComponent<CarDynamics>().SetController("Axis");
@@ -244,7 +244,7 @@ public class mainSceneScript : MonoBehaviour {
 		
 		
 		if (currentVhicle.GetComponent<CarControl>().isFinish) {
-			if(gameTime >= 0 ){
+			if(gameTime <= timeToWin ){
 				isWin = true;
 
 				// Storing 1 under the name in nextTrack unlocks that track.

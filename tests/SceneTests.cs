@@ -128,6 +128,16 @@ public class SceneTests {
 	}
 
 	[Fact]
+	public void RaceFinishedAfterTimeToWinIsLost () {
+		mainSceneScript race = Open<mainSceneScript>("track1");
+		Run("enter start", "wait 75", "enter Finish");
+		Assert.False(race.isWin);
+		Assert.True(race.isLoose);
+		Assert.False(PlayerPrefs.HasKey("track2"));
+		Assert.True(race.youLoose.gameObject.activeSelf);
+	}
+
+	[Fact]
 	public void RacePauseFreezesTimeUntilResumedOrLeft () {
 		mainSceneScript race = Open<mainSceneScript>("track1");
 		Run("tap 450 50");
