@@ -17,10 +17,10 @@ public class mainMenuScript : MonoBehaviour {
 	public GameObject loadingEffect;
 		
 		void Start () {
-			Vector3 g = mainTexture.transform.position;
-		g.z = -8;
+			Vector3 position = mainTexture.transform.position;
+		position.z = -8;
 		
-		mainTexture.transform.position = g;
+		mainTexture.transform.position = position;
 			// The inset is measured from the texture's position, so a negative half-screen origin
 			// makes the background fill the screen.
 			mainTexture.pixelInset = new Rect (-Screen.width/2,-Screen.height/2,Screen.width,Screen.height);

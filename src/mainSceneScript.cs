@@ -134,11 +134,11 @@ public class mainSceneScript : MonoBehaviour {
 		timeToWinText.gameObject.SetActive(false);
 		
 		//lose
-		Vector3 o = youLoose.transform.position;
+		Vector3 position = youLoose.transform.position;
 		// GUI textures sort by z, so z = 10 layers the loss overlay above the lower-z elements.
-		o.z = 10;
+		position.z = 10;
 		
-		youLoose.transform.position = o;
+		youLoose.transform.position = position;
 		
 		
 		//buttons

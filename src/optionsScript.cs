@@ -22,10 +22,10 @@ public class optionsScript : MonoBehaviour {
 	// Use this for initialization
 	void Start () {
 	
-		Vector3 g = mainTexture.transform.position;
-		g.z = -8;
+		Vector3 position = mainTexture.transform.position;
+		position.z = -8;
 		
-		mainTexture.transform.position = g;
+		mainTexture.transform.position = position;
 		mainTexture.pixelInset = new Rect (-Screen.width/2,-Screen.height/2,Screen.width,Screen.height);
 		//cameraFar
 		
