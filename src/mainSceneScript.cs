@@ -120,8 +120,7 @@ public class mainSceneScript : MonoBehaviour {
 		
 		//skidmarks
 		if(currentVhicle.transform.GetComponent<CarDynamics>().skidmarks == null && skidmarks){
-			Skidmarks d = (Skidmarks)Instantiate(skidmarks, Vector3.zero, Quaternion.identity);
-			currentVhicle.transform.GetComponent<CarDynamics>().skidmarks = d;
+			currentVhicle.transform.GetComponent<CarDynamics>().skidmarks = (Skidmarks)Instantiate(skidmarks, Vector3.zero, Quaternion.identity);
 		}
 		
 		//compas
